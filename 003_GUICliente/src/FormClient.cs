@@ -1,0 +1,185 @@
+using System;
+using System.Windows.Forms;
+using Cliente;
+
+namespace GUICliente
+{
+    public partial class FormClient : Form
+    {
+        /// <summary>
+        /// Counts uploads set up through btnUpload; zero means none is pending.
+        /// </summary>
+        private int contadorUpload = 0;
+
+        private int porta;
+        private string ip = string.Empty;
+        private bool conectado = false;
+        private string nomeDoArquivoUpload = "Nadinha";
+        private string nomeDoArquivoUploadBonitinho = "Nadinha";
+
+
+        private ClienteUpload cliente = null;
+        private DownClient downClient = null;
+
+        public FormClient()
+        {
+            InitializeComponent();
+
+            this.lblNomeDoArquivoUpload.Text = "";
+            this.lblLabelDownload.Text = "";
+            this.lblNumeroPacotesPerdidosUpload.Text = "";
+            this.lblPacotesPerdidosDownload.Text = "";
+            this.lblTempoEstimadoDownload.Text = "";
+            this.lblTempoEstimadoUpload.Text = "";
+        }
+
+        private void btnDownload_Click(object sender, EventArgs e)
+        {
+
+                downClient = new DownClient();
+                downClient.Conectar();
+
+        }
+
+
+        private void btnGerarGraficoDownload_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnUpload_Click(object sender, EventArgs e)
+        {
+            // contadorUpload is only ever incremented, so after one accepted upload every later
+            // click shows the warning; it blocks repeat setup for this form's lifetime.
+            if (contadorUpload == 0)
+            {
+                if (this.openFileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                nomeDoArquivoUploadBonitinho = openFileDialog.SafeFileName;
+                nomeDoArquivoUpload = openFileDialog.FileName;
+                string opa = this.openFileDialog.DefaultExt;
+
+                // The file is chosen before the connection check, so a user who is not connected
+                // still sees the dialog and then gets the warning.
+                if (conectado == true)
+                {
+                    this.progressBarUpload.Minimum = 0;
+                    this.progressBarUpload.Maximum = 100;
+                    this.progressBarUpload.Step = 1;
+                    this.lblNomeDoArquivoUpload.Text = nomeDoArquivoUploadBonitinho;
+                    // The IP is read again from the text box here, not from ip, so edits made
+                    // after pressing ON are used. The port is not passed.
+                    this.cliente = new ClienteUpload(nomeDoArquivoUploadBonitinho, this.txbIP.Text, nomeDoArquivoUpload);
+
+
+                    contadorUpload++;
+
+                    System.Windows.Forms.MessageBox.Show("Aperte o PLAY para começar o UPLOAD...", "Aviso!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                }
+                else
+                {
+                    System.Windows.Forms.MessageBox.Show("Infelizmente você não está conectado...");
+                }
+
+            }
+            else
+            {
+
+                System.Windows.Forms.MessageBox.Show("Amiguinho... voce ja esta fazendo upload, espere acabar...", "Ow mula espera ai...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        private void btnGerarGraficoUpload_Click(object sender, EventArgs e)
+        {
+            if (cliente == null)
+            {
+                return;
+            }
+            double[] vetorTempo = cliente.getArrayTempo();
+
+        }
+
+        /// <summary>
+        /// Clearing conectado only blocks new upload setup; an upload thread that is already
+        /// running is not touched.
+        /// </summary>
+        private void btnOff_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show("Você desconectou o servidor...");
+            this.btnOn.Enabled = false;
+            this.conectado = false;
+
+        }
+
+        /// <summary>
+        /// int.Parse throws on empty or non-numeric port text, and the exception happens before
+        /// conectado is set, so the state stays unchanged.
+        /// </summary>
+        private void btnOn_Click(object sender, EventArgs e)
+        {
+            this.ip = this.txbIP.Text;
+            this.porta = int.Parse(this.txbPorta.Text);
+
+            this.btnOn.Enabled = true;
+            this.conectado = true;
+
+        }
+
+        private void groupBox2_Enter(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnPlayDownload_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnPauseDownload_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnReiniciarDownload_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnStopDownload_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// Upload runs on a new foreground thread, so the process stays alive until
+        /// cliente.Conectar returns. Each click starts another thread on the same ClienteUpload.
+        /// </summary>
+        private void btnPlayUpload_Click(object sender, EventArgs e)
+        {
+            if (cliente == null)
+            {
+                return;
+            }
+            System.Threading.Thread t = new System.Threading.Thread(cliente.Conectar);
+            t.Start();
+        }
+
+        private void btnPausarUpload_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnReiniciarUpload_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnStopUpload_Click(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.IO;
+
+namespace Server.Server
+{
+    public class SimpleUdpSrvr
+    {
+        private int recv;
+        private IPEndPoint ipep;
+        private Socket newsock;
+        private int porta;
+
+        private Byte[] data = new Byte[1024 * 100];
+
+        public SimpleUdpSrvr(int porta)
+        {
+            this.porta = porta;
+        }
+
+        public void Receber(string caminhoDoArquivoASerEscrito)
+        {
+            ipep = new IPEndPoint(IPAddress.Any, porta);
+            newsock = new Socket(AddressFamily.InterNetwork,
+                           SocketType.Dgram, ProtocolType.Udp);
+
+            newsock.Bind(ipep);
+
+
+            IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
+            EndPoint Remote = (EndPoint)sender;
+            int tamanhoDoArraryDBytes = 7806;
+            while (true)
+            {
+
+                data = new Byte[tamanhoDoArraryDBytes];
+                recv = newsock.ReceiveFrom(data, ref Remote);
+
+                Byte[] recebidos = new Byte[recv];
+                Array.Copy(data, recebidos, recv);
+
+                File.WriteAllBytes(caminhoDoArquivoASerEscrito, recebidos);
+
+            }
+        }
+
+        public static void Main()
+        {
+
+
+        }
+
+    }
+}
