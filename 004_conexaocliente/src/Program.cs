@@ -26,7 +26,7 @@ namespace conexaocliente
             // Gerenciamento da conexão UDP
 
 
-            IPEndPoint connect_ep = new IPEndPoint(IPAddress.Parse("192.168.1.100"), 9999);
+            IPEndPoint connect_ep = new IPEndPoint(IPAddress.Parse(args.Length > 0 ? args[0] : "192.168.1.100"), 9999);
             Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
 

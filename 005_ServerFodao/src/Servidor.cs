@@ -15,6 +15,11 @@ namespace ServerFodao
             this.porta = porta;
         }
 
+        public static void Main()
+        {
+            new Servidor(9999).Conectar();
+        }
+
         public void Conectar()
         {
             IPEndPoint endLocal = new IPEndPoint(IPAddress.Any, porta);
