@@ -45,10 +45,10 @@ namespace Server.Server
             }
         }
 
-        public static void Main()
+        // Uso: ServerServer.exe <porta> <arquivo de saida>
+        public static void Main(string[] args)
         {
-
-
+            new SimpleUdpSrvr(int.Parse(args[0])).Receber(args[1]);
         }
 
     }
