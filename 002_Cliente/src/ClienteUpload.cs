@@ -54,7 +54,7 @@ namespace Cliente
 
 			// IPEndPoint = endereço do servidor
 			IPEndPoint endpoint = new 
-				IPEndPoint(IPAddress.Parse("192.168.176.1"), 9999);
+				IPEndPoint(IPAddress.Parse(ip), 9999);
 
 			// Socket  = que guarder as informações para serem enviadas
 			Socket socket = new  Socket(AddressFamily.InterNetwork, 
