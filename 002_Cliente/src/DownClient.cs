@@ -8,9 +8,11 @@ namespace Cliente
 {
 	public class DownClient
 	{
-		public DownClient ()
+		public DownClient (String ipDaGui)
 		{
+			this.ip = ipDaGui;
 		}
+		private string ip; // ip do servidor, vindo da GUI
 		private int tamanho; // tamanho do arquivo a ser recebido
 		
 		public static double RttEstimado(double media_antiga, double amostra_atual)
@@ -50,7 +52,7 @@ namespace Cliente
 			byte[] rawData = null;
 			//ipNoServer
 			IPEndPoint endpoint = new 
-				IPEndPoint(IPAddress.Parse("172.17.69.2"),9999);
+				IPEndPoint(IPAddress.Parse(ip),9000);
 			//Criacao do segundo Socket
 			Socket socket = new Socket(AddressFamily.InterNetwork,
 				SocketType.Dgram,ProtocolType.Udp);

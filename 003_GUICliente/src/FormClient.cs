@@ -36,7 +36,7 @@ namespace GUICliente
         private void btnDownload_Click(object sender, EventArgs e)
         {
 
-                downClient = new DownClient();
+                downClient = new DownClient(this.ip);
                 downClient.Conectar();
 
         }

@@ -80,7 +80,7 @@ namespace Servidor
 
                 // preenche [StrTamanhoArquivo:4 bytes]
 
-                byte[] StrTamanhoArquivo = Util.MetodosEmGeral.GetBytes(8192);
+                byte[] StrTamanhoArquivo = Util.MetodosEmGeral.GetBytes(tamTotal);
                 for (int j = 0; j < 4; j++)
                 {
                     pktMenu[aux] = StrTamanhoArquivo[j];

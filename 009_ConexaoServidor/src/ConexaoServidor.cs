@@ -8,7 +8,8 @@ using Servidor;
 namespace ConexaoServidor
 {
     /// <summary>
-    /// Entry point: binds the UDP socket on port 9999 and hands it to a single Worker thread.
+    /// Entry point: binds the UDP socket on port 9999 and hands it to a single Worker thread;
+    /// also starts the download server (DownServ, port 9000) on a thread of its own.
     /// </summary>
     class ServidorConexao
     {
@@ -43,6 +44,10 @@ namespace ConexaoServidor
 
             //Fica executando em uma Thread os metodos Escutar
             _woker.Start();
+
+            //O servidor de download (porta 9000) fica rodando desde o inicio, ao lado do Worker
+            Thread _down = new Thread(Woker.DoWorkDown);
+            _down.Start();
 
             //Aguarda uma linha do console antes de encerrar o Main
             string entrada = "";
@@ -118,7 +123,6 @@ namespace ConexaoServidor
                     upload[indice].Start();
 
 
-                    // This thread is stored but never started here.
                     download[indice] = new Thread(DoWorkDown);
 
                     // Cycles through the four slots: 0, 1, 2, 3, then back to 0.
