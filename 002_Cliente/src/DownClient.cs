@@ -14,6 +14,13 @@ namespace Cliente
 		}
 		private string ip; // ip do servidor, vindo da GUI
 		private int tamanho; // tamanho do arquivo a ser recebido
+		// Vetor para velocidade instatanea de transferencia
+		private double[] vetor_vi;
+
+		public double[] getVetorVi()
+		{
+			return this.vetor_vi;
+		}
 		
 		public static double RttEstimado(double media_antiga, double amostra_atual)
 		{
@@ -127,8 +134,7 @@ namespace Cliente
 			int total_recebido = 0;
 			//Media estimada do rtt
 			double media = 0;
-			// Vetor para velocidade instatanea de transferencia
-			double[] vetor_vi = new double[tamanho/(tamBuffer-12) + 1];			
+			vetor_vi = new double[tamanho/(tamBuffer-12) + 1];			
 			double conta;
 			int total_guardado = 0;
 			byte[] descarregavel2;

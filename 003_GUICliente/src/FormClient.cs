@@ -44,7 +44,11 @@ namespace GUICliente
 
         private void btnGerarGraficoDownload_Click(object sender, EventArgs e)
         {
-
+            if (downClient == null)
+            {
+                return;
+            }
+            MostrarGrafico("Gráfico de Transferência do Download", downClient.getVetorVi());
         }
 
         private void btnUpload_Click(object sender, EventArgs e)
@@ -99,7 +103,55 @@ namespace GUICliente
                 return;
             }
             double[] vetorTempo = cliente.getArrayTempo();
+            MostrarGrafico("Gráfico de Transferência do Upload", vetorTempo);
+        }
 
+        /// <summary>
+        /// Abre uma janela que desenha o valor de cada pacote como uma linha (System.Drawing,
+        /// pois o Chart do DataVisualization não funciona no Mono). Sem valores, não faz nada.
+        /// </summary>
+        private void MostrarGrafico(string titulo, double[] valores)
+        {
+            if (valores == null || valores.Length == 0)
+            {
+                return;
+            }
+            Form grafico = new Form();
+            grafico.Text = titulo;
+            grafico.ClientSize = new System.Drawing.Size(500, 300);
+            grafico.BackColor = System.Drawing.Color.White;
+            grafico.Resize += (s, ev) => grafico.Invalidate();
+            grafico.Paint += (s, ev) =>
+            {
+                int margem = 40;
+                int largura = grafico.ClientSize.Width - 2 * margem;
+                int altura = grafico.ClientSize.Height - 2 * margem;
+                double maximo = 0;
+                foreach (double valor in valores)
+                {
+                    maximo = Math.Max(maximo, valor);
+                }
+                if (maximo == 0)
+                {
+                    maximo = 1;
+                }
+                System.Drawing.PointF[] pontos = new System.Drawing.PointF[valores.Length];
+                for (int i = 0; i < valores.Length; i++)
+                {
+                    float x = margem + (valores.Length == 1 ? 0 : i * largura / (float)(valores.Length - 1));
+                    float y = margem + altura - (float)(valores[i] / maximo * altura);
+                    pontos[i] = new System.Drawing.PointF(x, y);
+                }
+                ev.Graphics.DrawLine(System.Drawing.Pens.Black, margem, margem, margem, margem + altura);
+                ev.Graphics.DrawLine(System.Drawing.Pens.Black, margem, margem + altura, margem + largura, margem + altura);
+                ev.Graphics.DrawString(maximo.ToString("0.##"), grafico.Font, System.Drawing.Brushes.Black, 2, margem - 15);
+                ev.Graphics.DrawString("pacotes: " + valores.Length, grafico.Font, System.Drawing.Brushes.Black, margem + largura - 80, margem + altura + 5);
+                if (pontos.Length > 1)
+                {
+                    ev.Graphics.DrawLines(System.Drawing.Pens.Blue, pontos);
+                }
+            };
+            grafico.Show();
         }
 
         /// <summary>
