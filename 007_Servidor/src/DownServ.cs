@@ -30,7 +30,7 @@ namespace Servidor
             
 
             //método que pega o tamanho do arquivo
-            BinaryReader b = new BinaryReader(new FileStream("H:\\emails.txt", FileMode.Open));
+            BinaryReader b = new BinaryReader(new FileStream("H:\\emails.txt", FileMode.Open, FileAccess.Read));
             int tamTotal = (int)b.BaseStream.Length;
             if (tamTotal < tamanhoDosDados) tamanhoDosDados = tamTotal;
             byte[] dadosPadrao = new byte[0] ;
@@ -107,6 +107,8 @@ namespace Servidor
                 socket.SendTo(pktMenuEnvio.Pacotao, pktMenuEnvio.Pacotao.Length,
                 SocketFlags.None, Remote);
                 R1 = socket.ReceiveFrom(vetorUpld, ref Remote);
+                // o pedido do arquivo (tipo 9), para que cada ack recebido abaixo seja o do seu pacote
+                R1 = socket.ReceiveFrom(vetorUpld, ref Remote);
 
 
                 while (tamTotal > tamanhoDosDados * i)
@@ -124,10 +126,9 @@ namespace Servidor
                     {
                         //escreve o ultimo restante
                         int ultimoTamanho = tamTotal - (tamanhoDosDados * i);
-                        vetorUpld = null;
-                        vetorUpld = new byte[ultimoTamanho];
-                        b.BaseStream.Read(vetorUpld, 0, ultimoTamanho);
-                        PSR ultimoDownload = new PSR(1, 1, 1, 1, 1, opcaoDyPadrao, vetorUpld);
+                        byte[] vetorUltimo = new byte[ultimoTamanho];
+                        b.BaseStream.Read(vetorUltimo, 0, ultimoTamanho);
+                        PSR ultimoDownload = new PSR(1, 1, 1, 1, 1, opcaoDyPadrao, vetorUltimo);
                         socket.SendTo(ultimoDownload.Pacotao, ultimoDownload.Pacotao.Length,
                         SocketFlags.None, Remote);
 
@@ -139,6 +140,10 @@ namespace Servidor
                 PSR confirmacao = new PSR(1, 1, 1, 1, 10, opcaoDyPadrao, dadosPadrao);
                 socket.SendTo(confirmacao.Pacotao, confirmacao.Pacotao.Length,
                 SocketFlags.None, Remote);
+
+                // o proximo pedido recebe o arquivo de novo, desde o inicio
+                i = 0;
+                b.BaseStream.Position = 0;
             }
 
 
