@@ -71,7 +71,7 @@ namespace Cliente
 			auxFlagZero[1] = 1;
 
 			BinaryReader input = new BinaryReader(new
-				FileStream(diretorio, FileMode.Open));
+				FileStream(diretorio, FileMode.Open, FileAccess.Read));
 
 			// Armazenando o nome do arquivo em binario
 			string nomeDoArquivoParaMandar = this.arquivo;

@@ -42,7 +42,7 @@ namespace Cliente
 		{
 			double tempo = 0;
 			
-			tempo = (tamanho_total - recebido) / tamanho_cada_pacote * tempo_estimado;
+			tempo = Math.Ceiling((double)(tamanho_total - recebido) / tamanho_cada_pacote) * tempo_estimado;
 
 			return tempo;
 		}

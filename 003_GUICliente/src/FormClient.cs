@@ -7,7 +7,8 @@ namespace GUICliente
     public partial class FormClient : Form
     {
         /// <summary>
-        /// Counts uploads set up through btnUpload; zero means none is pending.
+        /// Upload em andamento: 0 nenhum, 1 preparado pelo UPLOAD, 2 enviando depois do PLAY;
+        /// volta a 0 quando o envio acaba.
         /// </summary>
         private int contadorUpload = 0;
 
@@ -53,8 +54,6 @@ namespace GUICliente
 
         private void btnUpload_Click(object sender, EventArgs e)
         {
-            // contadorUpload is only ever incremented, so after one accepted upload every later
-            // click shows the warning; it blocks repeat setup for this form's lifetime.
             if (contadorUpload == 0)
             {
                 if (this.openFileDialog.ShowDialog() != DialogResult.OK)
@@ -161,7 +160,7 @@ namespace GUICliente
         private void btnOff_Click(object sender, EventArgs e)
         {
             MessageBox.Show("Você desconectou o servidor...");
-            this.btnOn.Enabled = false;
+            this.btnOn.Enabled = true;
             this.conectado = false;
 
         }
@@ -207,15 +206,16 @@ namespace GUICliente
 
         /// <summary>
         /// Upload runs on a new foreground thread, so the process stays alive until
-        /// cliente.Conectar returns. Each click starts another thread on the same ClienteUpload.
+        /// cliente.Conectar returns. Only the upload prepared by UPLOAD starts, once.
         /// </summary>
         private void btnPlayUpload_Click(object sender, EventArgs e)
         {
-            if (cliente == null)
+            if (cliente == null || contadorUpload != 1)
             {
                 return;
             }
-            System.Threading.Thread t = new System.Threading.Thread(cliente.Conectar);
+            contadorUpload++;
+            System.Threading.Thread t = new System.Threading.Thread(() => { cliente.Conectar(); contadorUpload = 0; });
             t.Start();
         }
 

@@ -68,8 +68,9 @@ namespace ServerFodao
                         nomeArquivo = psrIn.NomeDoArquivo[0];
                         tamTotalArquivo = psrIn.TamanhoDeCadaArquivo[0];
                         conteudoRecebido = new byte[tamTotalArquivo];
-                        qtdPacotesRecebidos = tamTotalArquivo / qtdBytesPacote;
-                        if (tamTotalArquivo % qtdBytesPacote != 0)
+                        // cada pacote traz qtdBytesPacote - 12 bytes do arquivo, depois do cabecalho
+                        qtdPacotesRecebidos = tamTotalArquivo / (qtdBytesPacote - 12);
+                        if (tamTotalArquivo % (qtdBytesPacote - 12) != 0)
                         {
                             qtdPacotesRecebidos++;
                         }
@@ -126,6 +127,7 @@ namespace ServerFodao
                         break;
                 }
             } while (!flag);
+            socket.Close();
         }
     }
 }

@@ -31,6 +31,8 @@ namespace Server.Server
             IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
             EndPoint Remote = (EndPoint)sender;
             int tamanhoDoArraryDBytes = 7806;
+            // o arquivo guarda os datagramas desta execucao, um depois do outro
+            File.WriteAllBytes(caminhoDoArquivoASerEscrito, new Byte[0]);
             while (true)
             {
 
@@ -40,7 +42,10 @@ namespace Server.Server
                 Byte[] recebidos = new Byte[recv];
                 Array.Copy(data, recebidos, recv);
 
-                File.WriteAllBytes(caminhoDoArquivoASerEscrito, recebidos);
+                using (FileStream arquivo = new FileStream(caminhoDoArquivoASerEscrito, FileMode.Append))
+                {
+                    arquivo.Write(recebidos, 0, recv);
+                }
 
             }
         }

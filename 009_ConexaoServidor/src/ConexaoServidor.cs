@@ -100,33 +100,37 @@ namespace ConexaoServidor
             // Como sou Servidor, inicio o Worker com o ReceiveFrom, e vou esperar que alguem envie
             //algo para mim
             thread_criada = true;
-            // Blocks until one datagram arrives; Remote is overwritten with the sender's address,
-            // so it stops being the server's own endpoint. Escutar handles only this one datagram
-            // and then returns.
-            receivedDataLength = socket.ReceiveFrom(this.data, ref Remote);
-
-            //Tipo 8 => Solicita o Server para mandar pacote para o Cliente (download do Server)
-            ProtocoloSeguroERapidinho.PSR ResponsePackageType = new ProtocoloSeguroERapidinho.PSR(this.data);
-
-            Console.WriteLine("Servidor pacote 8");
-
-            // Only a request of type 8 starts a worker; any other type is printed as "pacote 8"
-            // and dropped.
-            if (ResponsePackageType.Bits == 8)
+            // Serve um pedido depois do outro, enquanto o servidor roda
+            while (true)
             {
-                // A slot is reused only while it is empty; threads are never cleared, so after
-                // four requests this check would always fail.
-                if (upload[indice] == null)
+                // Blocks until one datagram arrives; Remote is overwritten with the sender's address,
+                // so it stops being the server's own endpoint.
+                receivedDataLength = socket.ReceiveFrom(this.data, ref Remote);
+
+                //Tipo 8 => Solicita o Server para mandar pacote para o Cliente (download do Server)
+                ProtocoloSeguroERapidinho.PSR ResponsePackageType = new ProtocoloSeguroERapidinho.PSR(this.data);
+
+                Console.WriteLine("Servidor pacote 8");
+
+                // Only a request of type 8 starts a worker; any other type is printed as "pacote 8"
+                // and dropped.
+                if (ResponsePackageType.Bits == 8)
                 {
-                    upload[indice] = new Thread(DoWorkUp);
+                    // A slot is reused once it is empty or its upload has ended.
+                    if (upload[indice] == null || !upload[indice].IsAlive)
+                    {
+                        upload[indice] = new Thread(DoWorkUp);
 
-                    upload[indice].Start();
+                        upload[indice].Start();
+                        // O upload le do mesmo socket: so escuta de novo quando ele acabar
+                        upload[indice].Join();
 
 
-                    download[indice] = new Thread(DoWorkDown);
+                        download[indice] = new Thread(DoWorkDown);
 
-                    // Cycles through the four slots: 0, 1, 2, 3, then back to 0.
-                    indice = ((indice + 1) % 4);
+                        // Cycles through the four slots: 0, 1, 2, 3, then back to 0.
+                        indice = ((indice + 1) % 4);
+                    }
                 }
             }
         }
