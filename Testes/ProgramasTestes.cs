@@ -55,13 +55,8 @@ namespace Testes
             {
                 socket.ReceiveTimeout = 5000;
                 IPEndPoint servidor = new IPEndPoint(IPAddress.Loopback, 9996);
-                byte[] nome = MetodosEmGeral.GetBytes("fodao.bin");
-                byte[] carga = new byte[12 + nome.Length];
-                MetodosEmGeral.GetBytes(1).CopyTo(carga, 0);
-                MetodosEmGeral.GetBytes(nome.Length).CopyTo(carga, 4);
-                nome.CopyTo(carga, 8);
-                MetodosEmGeral.GetBytes(arquivo.Length).CopyTo(carga, 8 + nome.Length);
                 byte[] resposta = new byte[12];
+                byte[] carga = ProtocoloTestes.CargaTipo0(1, 9, "fodao.bin", arquivo.Length);
                 socket.SendTo(new PSR(1, 1, 0, 0, 0, new byte[2], carga).Pacotao, servidor);
                 socket.Receive(resposta);
                 for (int inicio = 0; inicio < arquivo.Length; inicio += 500)

@@ -10,7 +10,7 @@ namespace Testes
         private static readonly byte[] checksum = { 8, 1 };
 
         // Carga do tipo 0 como o ClienteUpload monta: quantidade, tamanho do nome, nome, tamanho do arquivo
-        private static byte[] CargaTipo0(int quantidade, int tamanhoDoNome, string nome, int tamanhoDoArquivo)
+        internal static byte[] CargaTipo0(int quantidade, int tamanhoDoNome, string nome, int tamanhoDoArquivo)
         {
             byte[] carga = new byte[12 + nome.Length];
             MetodosEmGeral.GetBytes(quantidade).CopyTo(carga, 0);

@@ -60,7 +60,6 @@ namespace Testes
         {
             Directory.CreateDirectory(Area);
             string destino = Enviado("upload_teste.bin");
-            string destino2 = Path.Combine(Area, "upload_teste2.bin");
             string origem = ArquivoDeOrigem("origem_upload.bin", 2500);
             string origem2 = ArquivoDeOrigem("origem_upload2.bin", 1200);
 
@@ -80,7 +79,7 @@ namespace Testes
                 // o mesmo servidor atende os pedidos seguintes, também depois de usar as quatro vagas
                 for (int pedido = 2; pedido <= 5; pedido++)
                 {
-                    File.Delete(destino2);
+                    string destino2 = Enviado("upload_teste2.bin");
                     ClienteUpload cliente2 = new ClienteUpload("upload_teste2.bin", "127.0.0.1", origem2);
                     Assert.True(Task.Run(cliente2.Conectar).Wait(TimeSpan.FromSeconds(30)));
                     Assert.True(Rede.Esperar(() => File.Exists(destino2) && new FileInfo(destino2).Length == 1200));
