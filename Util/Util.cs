@@ -1,4 +1,3 @@
-using System.Text;
 using System;
 using System.Text;
 
@@ -15,17 +14,14 @@ namespace Util
 
         public static int GetInt(byte b)
         {
-            return (int)b;
+            return b;
         }
 
         // Retorna uma string de bloco de bytes
         public static String GetString(byte[] array)
         {
-            byte[] arr = array;
-            String retorno;
             System.Text.ASCIIEncoding encode = new System.Text.ASCIIEncoding();
-            retorno = encode.GetString(arr);
-            return retorno;
+            return encode.GetString(array);
         }
 
         // Retorna um bloco de byte de inteiro
@@ -68,13 +64,9 @@ namespace Util
 
         public static double TempoParaAcabar(int tamanho_total, int recebido, int tamanho_cada_pacote, double tempo_estimado)
         {
-            double retorno = 0;
-
             // Integer division drops a partial last packet: 1000 total, 0 received, 300 per packet
             // gives 3 packets, not 4. A zero packet size throws.
-            retorno = (((tamanho_total - recebido) / tamanho_cada_pacote) * tempo_estimado);
-
-            return retorno;
+            return ((tamanho_total - recebido) / tamanho_cada_pacote) * tempo_estimado;
         }
     }
 
