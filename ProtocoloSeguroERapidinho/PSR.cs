@@ -121,9 +121,9 @@ namespace ProtocoloSeguroERapidinho
             switch (Bits)
             {
                 case 0:
-                    byte[] tamArq = new byte[] { pacote[i], pacote[i + 1], pacote[i + 2], pacote[i + 3]};
+                    byte[] qtdArqBytes = new byte[] { pacote[i], pacote[i + 1], pacote[i + 2], pacote[i + 3]};
                     i += 4;
-                    int qtdArq = MetodosEmGeral.GetInt(tamArq);
+                    int qtdArq = MetodosEmGeral.GetInt(qtdArqBytes);
                     if (qtdArq < 0 || qtdArq > (pacote.Length - i) / 8)
                         throw new ArgumentException("Quantidade de arquivos inválida no pacote.", "pacote");
 
@@ -134,12 +134,12 @@ namespace ProtocoloSeguroERapidinho
                     {
                         byte[] nomeArqTam = new byte[] { pacote[i], pacote[i + 1], pacote[i + 2], pacote[i + 3]};
                         i += 4;
-                        int nomeArqTamm = MetodosEmGeral.GetInt(nomeArqTam);
-                        if (nomeArqTamm < 0 || nomeArqTamm > pacote.Length - i - 4)
+                        int tamanhoNomeArq = MetodosEmGeral.GetInt(nomeArqTam);
+                        if (tamanhoNomeArq < 0 || tamanhoNomeArq > pacote.Length - i - 4)
                             throw new ArgumentException("Tamanho de nome de arquivo inválido no pacote.", "pacote");
-                        byte[] nomeArq = new byte[nomeArqTamm];
+                        byte[] nomeArq = new byte[tamanhoNomeArq];
 
-                        for (int j = 0; j < nomeArqTamm; j++)
+                        for (int j = 0; j < tamanhoNomeArq; j++)
                         {
                             nomeArq[j] = pacote[i];
                             i++;
