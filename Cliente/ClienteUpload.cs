@@ -42,7 +42,7 @@ namespace Cliente
 
 		private int tamanhototal;
 
-		private double taxaDeTrasmissao;
+		private double taxaDeTransmissao;
 
 		public void Conectar()
 		{
@@ -59,7 +59,7 @@ namespace Cliente
 			// Socket  = que guarder as informações para serem enviadas
 			Socket socket = new  Socket(AddressFamily.InterNetwork, 
 				SocketType.Dgram, ProtocolType.Udp);
-			EndPoint ep = (EndPoint)endpoint;
+			EndPoint ep = endpoint;
 
 
 			// int  = guardará o numero de bytes recebidos 
@@ -155,16 +155,16 @@ namespace Cliente
 			chegouRttInicial = new PSR(buffer);
 			buffer = new byte[bufferSize];
 			contador = 0;
-			int tamanhoMAXIIMO = 1000;
+			int tamanhoMaximo = 1000;
 
 			// Pacote para encerra conectado
 			byte[] tipoEncerrar = new byte[0];
 
 
-			if(tamanhototal%1000 == 0)
-				arrayTempo =  new double[(tamanhototal/1000) + 2];
+			if(tamanhototal%tamanhoMaximo == 0)
+				arrayTempo =  new double[(tamanhototal/tamanhoMaximo) + 2];
 			else
-				arrayTempo =  new double[(tamanhototal/1000) + 3];
+				arrayTempo =  new double[(tamanhototal/tamanhoMaximo) + 3];
 
 			//arrayRtt gurda o rtt de varios tempos distintos
 			arrayRtt = new double[arrayTempo.Length];
@@ -178,13 +178,13 @@ namespace Cliente
 			int j = 2;
 			double tempoDoRTTInicialcorrente;
 
-			while(tamanhototal > tamanhoMAXIIMO*contador)
+			while(tamanhototal > tamanhoMaximo*contador)
 			{
-				if(tamanhototal > tamanhoMAXIIMO*(contador+1))
+				if(tamanhototal > tamanhoMaximo*(contador+1))
 				{
 					buffer = null;
-					buffer = new byte[tamanhoMAXIIMO];
-					input.BaseStream.Read(buffer, 0, tamanhoMAXIIMO);
+					buffer = new byte[tamanhoMaximo];
+					input.BaseStream.Read(buffer, 0, tamanhoMaximo);
 					PSR contarTempoAtualDetodoArquivo = new PSR(1,1,1,1,1,auxFlagZero,buffer);
 					tempoAntesDePacoteUm = DateTime.Now;
 					socket.SendTo(contarTempoAtualDetodoArquivo.Pacotao,contarTempoAtualDetodoArquivo.Pacotao.Length,
@@ -208,7 +208,7 @@ namespace Cliente
 				}
 				else
 				{
-					int bufferSizeRestante = (tamanhototal - (tamanhoMAXIIMO*(contador))); 
+					int bufferSizeRestante = (tamanhototal - (tamanhoMaximo*(contador))); 
 					buffer = null;
 					buffer = new byte[bufferSizeRestante];
 					input.BaseStream.Read(buffer, 0, bufferSizeRestante);

@@ -40,11 +40,7 @@ namespace Cliente
 		*/
 		public static double TempoParaAcabar(int tamanho_total, int recebido, int tamanho_cada_pacote, double tempo_estimado)
 		{
-			double tempo = 0;
-			
-			tempo = Math.Ceiling((double)(tamanho_total - recebido) / tamanho_cada_pacote) * tempo_estimado;
-
-			return tempo;
+			return Math.Ceiling((double)(tamanho_total - recebido) / tamanho_cada_pacote) * tempo_estimado;
 		}
 
 		public void Conectar()
@@ -64,7 +60,7 @@ namespace Cliente
 			Socket socket = new Socket(AddressFamily.InterNetwork,
 				SocketType.Dgram,ProtocolType.Udp);
 			//EndPoint para ameaisas
-			EndPoint ep = (EndPoint)endpoint;
+			EndPoint ep = endpoint;
 			//bytes recebidos
 			int recv;
 			//Pacote de envios carregaveis no protoclo
@@ -134,13 +130,13 @@ namespace Cliente
 			int total_recebido = 0;
 			//Media estimada do rtt
 			double media = 0;
-			vetor_vi = new double[tamanho/(tamBuffer-12) + 1];			
+			vetor_vi = new double[tamanho/maxPacote + 1];			
 			double conta;
 			int total_guardado = 0;
 			byte[] descarregavel2;
 			
-			int permitido_ate = tamanho/(tamBuffer-12);
-			if(tamanho%(tamBuffer-12) != 0)
+			int permitido_ate = tamanho/maxPacote;
+			if(tamanho%maxPacote != 0)
 				permitido_ate++;
 				
 			do // enquanto não atingir numero máximo de pacotes a receber
@@ -156,10 +152,10 @@ namespace Cliente
                     SocketFlags.None, endpoint);
                 //PEGANDO O RTT do tempo que chegou entre dois pacotes.
                 //divide o tempo para mostrar o tempo em milisegundo
-                DateTime chegoumasquetempo = DateTime.Now;
-                TimeSpan tempophegao = chegoumasquetempo.Subtract(ultimo_tempo);
+                DateTime tempoChegada = DateTime.Now;
+                TimeSpan tempoEntrePacotes = tempoChegada.Subtract(ultimo_tempo);
                 ultimo_tempo = DateTime.Now;
-				vetor_vi[j] = (tempophegao.TotalMilliseconds);
+				vetor_vi[j] = (tempoEntrePacotes.TotalMilliseconds);
 				//Aplicando formula rtt estimado
 				media = RttEstimado(media,vetor_vi[j]);
 				//aplicado formula
