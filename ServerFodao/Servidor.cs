@@ -27,7 +27,7 @@ namespace ServerFodao
             socket.Bind(endLocal);
 
             IPEndPoint endCliente = new IPEndPoint(IPAddress.Any, porta);
-            EndPoint remoto = (EndPoint)endLocal;
+            EndPoint remoto = endLocal;
 
             byte[] recebe;
             int tamEntrada;
@@ -38,7 +38,7 @@ namespace ServerFodao
             int tamTotalArquivo = 0;
             byte[] conteudoRecebido = null;
             int qtdBytesRecebidos = 0;
-            int qtdPacotesRecebidos = 0;
+            int qtdPacotesTotal = 0;
             int qtdBytesPacote = 512;
             int seqAtual = 0;
             bool adicionado = false;
@@ -48,10 +48,10 @@ namespace ServerFodao
                 {
                     recebe = new byte[12];
                 }
-                if (seqAtual == qtdPacotesRecebidos - 1)
+                if (seqAtual == qtdPacotesTotal - 1)
                 {
-                    int temp = tamTotalArquivo - seqAtual * (qtdBytesPacote - 12);
-                    recebe = new byte[temp + 12];
+                    int restante = tamTotalArquivo - seqAtual * (qtdBytesPacote - 12);
+                    recebe = new byte[restante + 12];
                     adicionado = true;
                 }
                 else
@@ -69,14 +69,14 @@ namespace ServerFodao
                         tamTotalArquivo = psrIn.TamanhoDeCadaArquivo[0];
                         conteudoRecebido = new byte[tamTotalArquivo];
                         // cada pacote traz qtdBytesPacote - 12 bytes do arquivo, depois do cabecalho
-                        qtdPacotesRecebidos = tamTotalArquivo / (qtdBytesPacote - 12);
+                        qtdPacotesTotal = tamTotalArquivo / (qtdBytesPacote - 12);
                         if (tamTotalArquivo % (qtdBytesPacote - 12) != 0)
                         {
-                            qtdPacotesRecebidos++;
+                            qtdPacotesTotal++;
                         }
                         byte[] timestampT = { 1, 1 };
                         byte[] dadosT = { };
-                        PSR psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, (byte)5, timestampT, dadosT);
+                        PSR psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, 5, timestampT, dadosT);
                         socket.SendTo(psrOut.Pacotao, psrOut.Pacotao.Length, SocketFlags.None, remoto);
                         break;
                     case 1:
@@ -84,7 +84,7 @@ namespace ServerFodao
                         qtdBytesRecebidos += psrIn.Dados.Length;
                         byte[] timestamp = { 1, 1 };
                         byte[] dados = { };
-                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, (byte)5, timestamp, dados);
+                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, 5, timestamp, dados);
                         tam = qtdBytesPacote;
                         seqAtual++;
                         socket.SendTo(psrOut.Pacotao, psrOut.Pacotao.Length, SocketFlags.None, remoto);
@@ -105,14 +105,14 @@ namespace ServerFodao
                         flag = true;
                         byte[] timestamp2 = { 1, 2 };
                         byte[] dados2 = { };
-                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, (byte)5, timestamp2, dados2);
+                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, 5, timestamp2, dados2);
                         socket.SendTo(psrOut.Pacotao, psrOut.Pacotao.Length, SocketFlags.None, remoto);
                         break;
                     case 9:
                         tam = psrIn.TamanhoTipo9;
                         byte[] timestamp1 = { 1, 2 };
                         byte[] dados1 = { };
-                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, (byte)5, timestamp1, dados1);
+                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, 5, timestamp1, dados1);
                         socket.SendTo(psrOut.Pacotao, psrOut.Pacotao.Length, SocketFlags.None, remoto);
                         break;
                     case 10:
@@ -120,7 +120,7 @@ namespace ServerFodao
                         byte[] timestamp3 = { 1, 2 };
                         byte[] dados3 = { };
                         File.WriteAllBytes(Path.Combine(@"D:\AreaDeTransferencia\", Path.GetFileName(nomeArquivo)), conteudoRecebido);
-                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, (byte)10, timestamp3, dados3);
+                        psrOut = new PSR(1, psrIn.NumeroSequencia, 0, 0, 10, timestamp3, dados3);
                         socket.SendTo(psrOut.Pacotao, psrOut.Pacotao.Length, SocketFlags.None, remoto);
                         break;
                     default:

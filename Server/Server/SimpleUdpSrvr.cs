@@ -29,14 +29,14 @@ namespace Server.Server
 
 
             IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
-            EndPoint Remote = (EndPoint)sender;
-            int tamanhoDoArraryDBytes = 7806;
+            EndPoint Remote = sender;
+            int tamanhoDoArrayDeBytes = 7806;
             // o arquivo guarda os datagramas desta execucao, um depois do outro
             File.WriteAllBytes(caminhoDoArquivoASerEscrito, new Byte[0]);
             while (true)
             {
 
-                data = new Byte[tamanhoDoArraryDBytes];
+                data = new Byte[tamanhoDoArrayDeBytes];
                 recv = newsock.ReceiveFrom(data, ref Remote);
 
                 Byte[] recebidos = new Byte[recv];
