@@ -39,14 +39,14 @@ namespace ConexaoServidor
 
             // The data buffer is shared with the Worker, so whatever ReceiveFrom writes there is
             // what PSR later parses.
-            Worker Woker = new Worker(SocketServidor, Remote, data, ClientRequest);
-            Thread _woker = new Thread(Woker.Escutar);
+            Worker worker = new Worker(SocketServidor, Remote, data, ClientRequest);
+            Thread _worker = new Thread(worker.Escutar);
 
             //Fica executando em uma Thread os metodos Escutar
-            _woker.Start();
+            _worker.Start();
 
             //O servidor de download (porta 9000) fica rodando desde o inicio, ao lado do Worker
-            Thread _down = new Thread(Woker.DoWorkDown);
+            Thread _down = new Thread(worker.DoWorkDown);
             _down.Start();
 
             //Aguarda uma linha do console antes de encerrar o Main
@@ -75,7 +75,7 @@ namespace ConexaoServidor
         System.Threading.Thread[] download;
 
         byte[] corpoPacoteDownload = new Byte[0];
-        byte[] checkSuuuum = new Byte[2];
+        byte[] checkSum = new Byte[2];
 
         int indice = 0;
         int numeroDeSequencia = 0;
@@ -108,13 +108,13 @@ namespace ConexaoServidor
                 receivedDataLength = socket.ReceiveFrom(this.data, ref Remote);
 
                 //Tipo 8 => Solicita o Server para mandar pacote para o Cliente (download do Server)
-                ProtocoloSeguroERapidinho.PSR ResponsePackageType = new ProtocoloSeguroERapidinho.PSR(this.data);
+                ProtocoloSeguroERapidinho.PSR PacoteRecebido = new ProtocoloSeguroERapidinho.PSR(this.data);
 
                 Console.WriteLine("Servidor pacote 8");
 
                 // Only a request of type 8 starts a worker; any other type is printed as "pacote 8"
                 // and dropped.
-                if (ResponsePackageType.Bits == 8)
+                if (PacoteRecebido.Bits == 8)
                 {
                     // A slot is reused once it is empty or its upload has ended.
                     if (upload[indice] == null || !upload[indice].IsAlive)
@@ -150,10 +150,10 @@ namespace ConexaoServidor
         public void DoWorkDown()
         {
             Console.WriteLine("Servidor DOWNLOAD CRIADO 1");
-            DownServ DownClie = new DownServ();
+            DownServ ServidorDown = new DownServ();
 
             //Invocando um outro thread para o Servidor dar download do arquivo solicitado pelo Cliente
-            DownClie.Enviar();
+            ServidorDown.Enviar();
 
             Console.WriteLine("Servidor DOWNLOAD CRIADO 2");
         }

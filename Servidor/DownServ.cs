@@ -16,10 +16,10 @@ namespace Servidor
         }
         public void Enviar()
         {
-            int tamanhoCabecario = 12;
+            int tamanhoCabecalho = 12;
             int tamanhoDosDados = 1000;
 
-            byte[] vetorDyAux = new byte[tamanhoCabecario];
+            byte[] vetorDyAux = new byte[tamanhoCabecalho];
             byte[] vetorUpld = new byte[tamanhoDosDados];
 
             int i = 0;
@@ -93,7 +93,7 @@ namespace Servidor
 
                 // Cria outro PSR tipo 9 com os tamanhos dos dados
 
-                byte[] tamanhoTT09 = Util.MetodosEmGeral.GetBytes((pktMenu.Length)+12);
+                byte[] tamanhoTT09 = Util.MetodosEmGeral.GetBytes(pktMenu.Length + tamanhoCabecalho);
                 PSR pktPsrConfTT = new PSR(1, 1, 1, 1, 9, opcaoDyPadrao, tamanhoTT09);
 
                 //prepara para o envio

@@ -24,12 +24,12 @@ namespace Servidor
 
         public void Enviar()
         {
-            int tamanhoCabecario = 12;
+            int tamanhoCabecalho = 12;
             int tamanhoDosDados = 1000;
             int R1;
 
-            byte[] vetorDyAux = new byte[tamanhoCabecario];
-            byte[] vetorConfEnv = new byte[tamanhoCabecario+4];
+            byte[] vetorDyAux = new byte[tamanhoCabecalho];
+            byte[] vetorConfEnv = new byte[tamanhoCabecalho+4];
 
             int i = 0;
 
@@ -39,9 +39,9 @@ namespace Servidor
             byte[] dadosPadrao = new byte[0];
             PSR pktConfEnv = new PSR(1, 1, 1, 1, 5, opcaoDyPadrao, dadosPadrao);
 
-            bool enviaderBool = false;
+            bool enviado = false;
 
-            while (enviaderBool == false)
+            while (enviado == false)
             {
                 R1 = socket.ReceiveFrom(vetorConfEnv, ref Remote);
                 PSR confEnv = new PSR(vetorConfEnv);
@@ -49,7 +49,7 @@ namespace Servidor
                 socket.SendTo(pktConfEnv.Pacotao, pktConfEnv.Pacotao.Length,
                 SocketFlags.None, Remote);
                 int tamanhoPkt9 = confEnv.TamanhoTipo9;
-                vetorConfEnv = new byte[tamanhoPkt9 + tamanhoCabecario];
+                vetorConfEnv = new byte[tamanhoPkt9 + tamanhoCabecalho];
                 R1 = socket.ReceiveFrom(vetorConfEnv, ref Remote);
                 PSR confEnv1 = new PSR(vetorConfEnv);
                 pktConfEnv = new PSR(1, 1, 1, 1, 5, opcaoDyPadrao, dadosPadrao);
@@ -65,7 +65,7 @@ namespace Servidor
                     if (tamanhoTotal > tamanhoDosDados * (i + 1))
                     {
                         vetorConfEnv = null;
-                        vetorConfEnv = new byte[tamanhoDosDados + tamanhoCabecario];
+                        vetorConfEnv = new byte[tamanhoDosDados + tamanhoCabecalho];
                         R1 = socket.ReceiveFrom(vetorConfEnv, ref Remote);
                         upload = new PSR(vetorConfEnv);
                         upload.Dados.CopyTo(dados, coordenadorArray);
@@ -79,7 +79,7 @@ namespace Servidor
                         //escreve o ultimo restante
                         int ultimoTamanho = tamanhoTotal - (tamanhoDosDados * i);
                         vetorConfEnv = null;
-                        vetorConfEnv = new byte[ultimoTamanho + tamanhoCabecario];
+                        vetorConfEnv = new byte[ultimoTamanho + tamanhoCabecalho];
                         R1 = socket.ReceiveFrom(vetorConfEnv, ref Remote);
                         upload = new PSR(vetorConfEnv);
                         upload.Dados.CopyTo(dados, coordenadorArray);
@@ -100,7 +100,7 @@ namespace Servidor
                 }
                 File.WriteAllBytes(caminhoArquivo, dados);
                 
-                enviaderBool = true;
+                enviado = true;
             }
 
 
