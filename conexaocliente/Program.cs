@@ -16,7 +16,7 @@ namespace conexaocliente
             // datagram arriving at ReceiveFrom raises a SocketException.
             int max_Payload_Size = 1000 + tamanhoBuffer; //tamanho bufet + max payload
             byte[] vazio = new byte[0];
-            byte[] TamBufferVazio = new byte[2];
+            byte[] CheckSumVazio = new byte[2];
             int j = 0;
             int NumBytesRecebidos;
             byte[] PaginaRecebida = new byte[max_Payload_Size];
@@ -50,7 +50,7 @@ namespace conexaocliente
 
 
                 // sync = flag 1, seq number = J, ack num = 0, rec = 0, janela = 8, payload sem tamanho
-                PSR psr = new PSR(1, j, 0, 0, 8, TamBufferVazio, vazio);
+                PSR psr = new PSR(1, j, 0, 0, 8, CheckSumVazio, vazio);
                 // No Bind precedes this; the first SendTo binds the socket to an ephemeral local
                 // port, which ReceiveFrom then listens on.
                 socket.SendTo(psr.Pacotao, psr.Pacotao.Length, SocketFlags.None, connect_ep);
