@@ -39,12 +39,9 @@ namespace Server.Server
                 data = new Byte[tamanhoDoArrayDeBytes];
                 recv = newsock.ReceiveFrom(data, ref Remote);
 
-                Byte[] recebidos = new Byte[recv];
-                Array.Copy(data, recebidos, recv);
-
                 using (FileStream arquivo = new FileStream(caminhoDoArquivoASerEscrito, FileMode.Append))
                 {
-                    arquivo.Write(recebidos, 0, recv);
+                    arquivo.Write(data, 0, recv);
                 }
 
             }
